@@ -19,6 +19,10 @@ public class BoardChessManager : Singleton <BoardChessManager > {
         camera = Camera.main;
     }
 
+    void Start() {
+        StartChessGame();
+    }
+
     void StartChessGame() {
         selectionPoint = new Point(-1, -1);
         ClearLevel();
@@ -135,7 +139,7 @@ public class BoardChessManager : Singleton <BoardChessManager > {
         // White moves first in the next game.
         isWhiteTurn = true;
         Singleton<BoardHighlight>.Instance.HideHighlights();
-       
+        StartChessGame();
     }
 
     private void ClearLevel() {

@@ -21,4 +21,23 @@ public abstract class Chessman : MonoBehaviour {
         return new bool[8, 8];
     }
 
+    /// <summary>
+    /// Slides along rows and columns (straight) and/or diagonals, each way up to the board's edge
+    /// or the first piece, whose square is allowed only when it is the other side's.
+    /// </summary>
+    protected bool[,] Slide(bool straight, bool diagonal) {
+        bool[,] p = new bool[8, 8];
+        for (var dx = -1; dx <= 1; dx++) {
+            for (var dy = -1; dy <= 1; dy++) {
+                if ((dx == 0 && dy == 0) || !(dx == 0 || dy == 0 ? straight : diagonal)) continue;
+                for (int x = currentX + dx, y = currentY + dy; x >= 0 && x < 8 && y >= 0 && y < 8; x += dx, y += dy) {
+                    Chessman c = Singleton<BoardChessManager>.Instance.chessmans[x, y];
+                    p[x, y] = c == null || c.isWhite != isWhite;
+                    if (c != null) break;
+                }
+            }
+        }
+        return p;
+    }
+
 }

@@ -1,0 +1,5 @@
+public class Bishop : Chessman {
+    public override bool[,] PossibleMove() {
+        return Slide(false, true);
+    }
+}

@@ -1,0 +1,5 @@
+public class Queen : Chessman {
+    public override bool[,] PossibleMove() {
+        return Slide(true, true);
+    }
+}

@@ -1,0 +1,5 @@
+public class Rook : Chessman {
+    public override bool[,] PossibleMove() {
+        return Slide(true, false);
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Instance is the scene's one component of type T, found when first asked for and found again
+/// once the old one is destroyed.
+/// </summary>
+public class Singleton<T> : MonoBehaviour where T : MonoBehaviour {
+    private static T instance;
+
+    public static T Instance {
+        get {
+            if (instance == null) {
+                instance = FindObjectOfType<T>();
+            }
+            return instance;
+        }
+    }
+}
