@@ -107,6 +107,7 @@ public class BoardChessManager : Singleton <BoardChessManager > {
             if (selectedChessman is Pawn) {
                 if (point.y == 7) {
                     activeChessmans.Remove(selectedChessman.gameObject);
+                    chessmans[selectedChessman.currentX, selectedChessman.currentY] = null;
                     Destroy(selectedChessman.gameObject);
                     // InstantiateChees stores the new piece in chessmans at the destination and
                     // sets its coordinates there, so it carries on as the moving piece.
@@ -114,6 +115,7 @@ public class BoardChessManager : Singleton <BoardChessManager > {
                     selectedChessman = chessmans[point.x, point.y];
                 } else if (point.y == 0) {
                     activeChessmans.Remove(selectedChessman.gameObject);
+                    chessmans[selectedChessman.currentX, selectedChessman.currentY] = null;
                     Destroy(selectedChessman.gameObject);
                     InstantiateChees(10, new Point(point.x, point.y));
                     selectedChessman = chessmans[point.x, point.y];
