@@ -181,7 +181,7 @@ public class BoardChessManager : Singleton <BoardChessManager > {
     /// and sits under containerChess for ClearLevel.
     /// </summary>
     private void InstantiateChees( int indexPrefab, Point point) {
-       GameObject chess = Instantiate(cheesmanPrefabs[indexPrefab], Singleton<GridManager>.Instance.Grid2WorldCoord(point), Quaternion.identity) as GameObject;
+       GameObject chess = Instantiate(cheesmanPrefabs[indexPrefab], Singleton<GridManager>.Instance.Grid2WorldCoord(point), Quaternion.identity);
         chess.transform.SetParent(containerChess);
         chessmans[point.x, point.y] = chess.GetComponent<Chessman>();
         chessmans[point.x, point.y].SetPosition(point);
