@@ -111,13 +111,13 @@ public class BoardChessManager : Singleton <BoardChessManager > {
                     Destroy(selectedChessman.gameObject);
                     // InstantiateChees stores the new piece in chessmans at the destination and
                     // sets its coordinates there, so it carries on as the moving piece.
-                    InstantiateChees(4, new Point( point.x, point.y)); 
+                    InstantiateChees(4, point); 
                     selectedChessman = chessmans[point.x, point.y];
                 } else if (point.y == 0) {
                     activeChessmans.Remove(selectedChessman.gameObject);
                     chessmans[selectedChessman.currentX, selectedChessman.currentY] = null;
                     Destroy(selectedChessman.gameObject);
-                    InstantiateChees(10, new Point(point.x, point.y));
+                    InstantiateChees(10, point);
                     selectedChessman = chessmans[point.x, point.y];
                 }
             }
