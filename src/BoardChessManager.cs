@@ -101,13 +101,14 @@ public class BoardChessManager : Singleton <BoardChessManager > {
                 Destroy(c.gameObject); 
             }
 
+            chessmans[selectedChessman.currentX, selectedChessman.currentY] = null;
+
             // White pawns only reach row 7 and black pawns only reach row 0. Index 4 is the prefab
             // LoadLevel places at (3, 0) and index 10 the one at (3, 7). Either way the pawn is
             // replaced by a queen of its own side.
             if (selectedChessman is Pawn) {
                 if (point.y == 7) {
                     activeChessmans.Remove(selectedChessman.gameObject);
-                    chessmans[selectedChessman.currentX, selectedChessman.currentY] = null;
                     Destroy(selectedChessman.gameObject);
                     // InstantiateChees stores the new piece in chessmans at the destination and
                     // sets its coordinates there, so it carries on as the moving piece.
@@ -115,14 +116,12 @@ public class BoardChessManager : Singleton <BoardChessManager > {
                     selectedChessman = chessmans[point.x, point.y];
                 } else if (point.y == 0) {
                     activeChessmans.Remove(selectedChessman.gameObject);
-                    chessmans[selectedChessman.currentX, selectedChessman.currentY] = null;
                     Destroy(selectedChessman.gameObject);
                     InstantiateChees(10, point);
                     selectedChessman = chessmans[point.x, point.y];
                 }
             }
 
-            chessmans[selectedChessman.currentX, selectedChessman.currentY] = null;
             selectedChessman.transform.position = Singleton<GridManager>.Instance.Grid2WorldCoord(point);
             selectedChessman.SetPosition(point);
             chessmans[point.x, point.y] = selectedChessman;
